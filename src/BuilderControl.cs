@@ -103,6 +103,7 @@ public class BuilderControl : BaseScript {
 			newPosition.y -= rotationAdjust.y;
 
 			nextController = Instantiate(nextController, newPosition, Quaternion.identity) as GameObject;
+			nextController.GetComponent<BuilderControl>().currentControllerIndex = nextControllerIndex;
 			// The piece inherits the cursor rotation; its connectors were already relabelled
 			// during rotation.
 			newPiece.transform.rotation = transform.rotation;

@@ -67,8 +67,11 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void FSwitchesToTheNextShape(){
+	public void FSwitchesToTheNextShapeAfterADropToo(){
 		Play.Run("F");
+		Assert.Equal("Corner cursor", One<BuilderControl>().gameObject.name);
+		Play.Run("F");
+		Drop(1);
 		Assert.Equal("Corner cursor", One<BuilderControl>().gameObject.name);
 		Play.Run("F");
 		Assert.Equal("Straight cursor", One<BuilderControl>().gameObject.name);
