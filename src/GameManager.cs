@@ -123,6 +123,7 @@ public class GameManager : MonoBehaviour {
 		finalScore = (suppliedWater * 10) - leakedWater + (1000 * pipesRepaired) + cheeseScore;
 		finalScoreText.text = string.Empty + finalScore;
 		victoryPanel.SetActive(true);
+		finished = true;
 	}
 
 	public void GoToLevel(string levelName){

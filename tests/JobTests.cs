@@ -135,6 +135,17 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void AFinishedLevelKeepsItsSuppliedWaterAndFinalScore(){
+		LayToGoal();
+		Play.Run("wait 250");
+		GameManager manager = One<GameManager>();
+		int supplied = manager.suppliedWater, finalScore = manager.finalScore;
+		Play.Run("wait 100");
+		Assert.Equal(supplied, manager.suppliedWater);
+		Assert.Equal(finalScore, manager.finalScore);
+	}
+
+	[Fact]
 	public void FallingObjectsSpawnInRangeAndGoBelowTheBottom(){
 		One<NavigatorControl>().transform.position = new Vector3(30, 10, 0);
 		ObjectSpawner spawner = Spawner();
