@@ -11,6 +11,7 @@ public static class Play {
 		bool counted = words.Length == 1 || words.Length == 2 && int.TryParse(words[1], out steps);
 		if(counted && System.Enum.TryParse(command, out KeyCode key) && key.ToString() == command){
 			Input.Press(key);
+			Scene.Step(false);
 			Steps(steps);
 			Input.held.Clear();
 		}else if(counted && command == "wait"){

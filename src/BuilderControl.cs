@@ -24,6 +24,8 @@ public class BuilderControl : BaseScript {
 	public int blockers;
 	public int nextControllerIndex;
 	public int currentControllerIndex;
+	private bool switchPressed;
+	private bool dropPressed;
 
 	void Awake(){
 		SetManager();
@@ -36,6 +38,11 @@ public class BuilderControl : BaseScript {
 
 	void InstantiatePiece(){
 		
+	}
+
+	void Update(){
+		switchPressed |= Input.GetKeyDown(switchPiece);
+		dropPressed |= Input.GetKeyDown(dropPiece);
 	}
 
 	void FixedUpdate(){
@@ -73,7 +80,7 @@ public class BuilderControl : BaseScript {
 		}
 
 		// TRIGGER BUTTONS
-		if(Input.GetKeyDown(switchPiece)){
+		if(switchPressed){
 			// This local shadows the nextControllerIndex field, so switching cycles in order while
 			// the drop uses the randomly chosen field.
 			int nextControllerIndex = currentControllerIndex + 1;
@@ -85,7 +92,7 @@ public class BuilderControl : BaseScript {
 			Destroy(newPiece);
 			SpawnController(nextControllerIndex);
 		}
-		if(canDrop && Input.GetKeyDown(dropPiece)){
+		if(canDrop && dropPressed){
 			sound.PlaySound(sound.pipeset);
 
 			// After a drop the next cursor is the pre-chosen random controller, not the current
@@ -114,6 +121,7 @@ public class BuilderControl : BaseScript {
 			// behind.
 			Destroy(gameObject);
 		}
+		switchPressed = dropPressed = false;
 	}
 
 	void Move(int x, int y){

@@ -82,7 +82,7 @@ public class WaterFlow : BaseScript {
 				if (rndWear + inFlow > pipeStrength || nrnFakeWear == 1) {
 					StartLeaking ();
 				}
-				leakingFlow += Random.Range(0, 100);
+				if (isLeaking) { leakingFlow += Random.Range(0, 100); }
 				// Leaked water is capped at half the inflow, e.g. inflow 3000 caps it at 1500.
 				if (leakingFlow > myIn/2) {
 					leakingFlow = myIn/2;
@@ -95,6 +95,7 @@ public class WaterFlow : BaseScript {
 
             myOut = myIn;
             if (isLeaking) {
+                myOut -= leakingFlow;
                 if(myOut < 0) { myOut = 0; }
 
                 if(inFlow > 0) { leakingWater.Play(); }
@@ -103,7 +104,7 @@ public class WaterFlow : BaseScript {
 				leakingWater.Pause ();
 				leakingWater.Clear ();
             }
-            // Each pipe passes on 95% of its inflow after integer division, e.g. 2000 becomes
+            // Each pipe passes on 95% of its inflow less any leak after integer division, e.g. 2000 becomes
             // 1900.
             outFlow = myOut-myOut/20;
             inFlow = myIn;

@@ -47,6 +47,7 @@ public class JobTests {
 		Drop();
 		Play.Run("D 10");
 		Drop();
+		Scene.Find<WaterFlow>().ForEach(pipe => pipe.unbreakable = true);
 		Play.Run("wait 5");
 	}
 
@@ -107,6 +108,8 @@ public class JobTests {
 		Assert.True(pipe.isLeaking);
 		Assert.Same(pipe.leaking, pipe.GetComponent<SpriteRenderer>().sprite);
 		Assert.True(One<GameManager>().leakedWater >= 10);
+		int left = pipe.inFlow - pipe.leakingFlow;
+		Assert.Equal(left - left / 20, pipe.outFlow);
 	}
 
 	[Fact]
@@ -197,7 +200,7 @@ public class JobTests {
 	[Fact]
 	public void AHeldRepairFixesALeakingPipeAndOneLetGoEarlyFixesNothing(){
 		WaterFlow pipe = DropALeakingPipe();
-		pipe.pipeStrength = 100000;
+		pipe.unbreakable = true;
 		NavigatorControl navigator = One<NavigatorControl>();
 		navigator.transform.position = new Vector3(6, 9, 0);
 		Play.Run("Return 100");
@@ -210,6 +213,8 @@ public class JobTests {
 		Assert.False(pipe.isLeaking);
 		Assert.Equal(1, One<GameManager>().pipesRepaired);
 		Assert.False(One<progressBar>().objR.enabled);
+		Play.Run("wait 100");
+		Assert.Equal(0, pipe.leakingFlow);
 	}
 
 	[Fact]
