@@ -104,8 +104,8 @@ public class WaterFlow : BaseScript {
 				leakingWater.Pause ();
 				leakingWater.Clear ();
             }
-            // Each pipe passes on 95% of its inflow less any leak after integer division, e.g. 2000 becomes
-            // 1900.
+            // Each pipe passes on 95% of its inflow less any leak after integer division, e.g. 2000
+            // becomes 1900.
             outFlow = myOut-myOut/20;
             inFlow = myIn;
         }
