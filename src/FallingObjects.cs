@@ -22,9 +22,9 @@ public class FallingObjects : BaseScript {
 	}
 	
 	void FixedUpdate () {
-		Vector3 newVel = transform.position;
-		newVel.y -= fallSpeed;
-		transform.position = newVel;
+		Vector3 newPosition = transform.position;
+		newPosition.y -= fallSpeed;
+		transform.position = newPosition;
 		// Objects that fall below the playfield are removed without effect.
 		if(transform.position.y < manager.bottomBound){
 			Destroy(gameObject);

@@ -28,9 +28,9 @@ public class ObjectSpawner : MonoBehaviour {
 	}
 
 	void SpawnRandom(){
-		int _index = Random.Range(0, spawnObjects.Length);
+		int index = Random.Range(0, spawnObjects.Length);
 		// The int overload excludes xEnd, so objects land from xStart to xEnd - 1.
 		Vector3 spawnPosition = new Vector3(Random.Range(xStart, xEnd), transform.position.y, 0);
-		Instantiate(spawnObjects[_index], spawnPosition, Quaternion.identity);
+		Instantiate(spawnObjects[index], spawnPosition, Quaternion.identity);
 	}
 }

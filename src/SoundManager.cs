@@ -31,8 +31,8 @@ public class SoundManager : MonoBehaviour {
 	/// If the randomly chosen clip is already playing, nothing plays this time.
 	/// </summary>
 	public void PlayRandomSound(AudioSource[] sounds){
-		int _index = Random.Range(0, sounds.Length);
-		AudioSource sound = sounds[_index];
+		int index = Random.Range(0, sounds.Length);
+		AudioSource sound = sounds[index];
 		if(!sound.isPlaying)
 		{
 			sound.Play();

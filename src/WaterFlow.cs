@@ -76,10 +76,10 @@ public class WaterFlow : BaseScript {
             if (timeSinceLastLeakUpdate > leakUpdateTime) {
                 timeSinceLastLeakUpdate = 0;
                 int rndWear = Random.Range (0, 12000);
-				int nrnFakeWear = Random.Range (0, 100);
+				int rndFakeWear = Random.Range (0, 100);
 				// A leak starts when random wear plus current inflow exceeds pipeStrength, or on a
 				// flat 1-in-100 roll.
-				if (rndWear + inFlow > pipeStrength || nrnFakeWear == 1) {
+				if (rndWear + inFlow > pipeStrength || rndFakeWear == 1) {
 					StartLeaking ();
 				}
 				if (isLeaking) { leakingFlow += Random.Range(0, 100); }
