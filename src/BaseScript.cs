@@ -19,11 +19,9 @@ public class BaseScript : MonoBehaviour {
 	/// the following GetComponent call fail.
 	/// </summary>
 	public void SetManager(){
-		GameObject gameController = GameObject.FindWithTag("GameController");
-		manager = gameController.GetComponent<GameManager>();
+		manager = GameObject.FindWithTag("GameController").GetComponent<GameManager>();
 		navigatorControl = GameObject.FindWithTag("Player").GetComponent<NavigatorControl>();
 
-		GameObject _sound = GameObject.FindGameObjectWithTag("Jukebox");
-		sound = _sound.GetComponent<SoundManager>();
+		sound = GameObject.FindGameObjectWithTag("Jukebox").GetComponent<SoundManager>();
 	}
 }

@@ -143,7 +143,7 @@ public class BuilderControl : BaseScript {
 		{
 			blockers -= 1;
 			// The count must reach zero because several blockers can overlap the cursor at once.
-			canDrop = blockers == 0 ? true : false;
+			canDrop = blockers == 0;
 		}
 	}
 

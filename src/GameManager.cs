@@ -121,7 +121,7 @@ public class GameManager : MonoBehaviour {
 		// Example: 50 supplied, 30 leaked, 2 repaired and 400 cheese gives 500 - 30 + 2000 + 400 =
 		// 2870; style is not counted.
 		finalScore = (suppliedWater * 10) - leakedWater + (1000 * pipesRepaired) + cheeseScore;
-		finalScoreText.text = string.Empty + finalScore;
+		finalScoreText.text = finalScore.ToString();
 		victoryPanel.SetActive(true);
 		finished = true;
 	}

@@ -11,7 +11,7 @@ public class progressBar : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		objR = (SpriteRenderer)GetComponent<Renderer>();
+		objR = GetComponent<Renderer>();
 		Bar = GetComponent<Animator> ();
 	}
 	
